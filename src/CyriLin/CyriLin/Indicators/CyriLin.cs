@@ -40,7 +40,7 @@ namespace NinjaTrader.NinjaScript.Indicators.OBVIVAN
 		
 		private int						nCurrentZone;
 		private bool					bReportWritten = false;
-		private SimpleFont				fPatternFont = new SimpleFont("Arial", 10) { Size = 10, Bold = true };	
+		private SimpleFont				fLabelFont = new SimpleFont("Arial", 10) { Size = 10, Bold = true };	
 		
 		private double					dFibPercent;
 		private double					dFibTarget;
@@ -446,7 +446,7 @@ namespace NinjaTrader.NinjaScript.Indicators.OBVIVAN
 									Draw.Line(this, "hTopA" + CurrentBar.ToString(), false, Time[0], High[0] + dBoxDiff, Time[0].AddHours(24), High[0] + dBoxDiff , pUpperTarget, eUpperTargetLineStyle, nUpperTargetLineWidth);
 									if(bDisplayText)
 									{
-										Draw.Text(this, "hTopAZone" + CurrentBar.ToString(), false, sTargetName + " 1", Time[0], High[0] + dBoxDiff, 10, pUpperTarget, fPatternFont, TextAlignment.Left, Brushes.Transparent, Brushes.Transparent, 0);
+										Draw.Text(this, "hTopAZone" + CurrentBar.ToString(), false, sTargetName + " 1", Time[0], High[0] + dBoxDiff, 10, pUpperTarget, fLabelFont, TextAlignment.Left, Brushes.Transparent, Brushes.Transparent, 0);
 									}
 						
 								}
@@ -454,7 +454,7 @@ namespace NinjaTrader.NinjaScript.Indicators.OBVIVAN
 								{
 									if(bDisplayText)
 									{
-										Draw.Text(this, "hFibATarget" + CurrentBar.ToString(), false, sFibTargetName + " 1", Time[0], High[0] + dFibTarget, 10, pFibTargetColor, fPatternFont, TextAlignment.Left, Brushes.Transparent, Brushes.Transparent, 0);
+										Draw.Text(this, "hFibATarget" + CurrentBar.ToString(), false, sFibTargetName + " 1", Time[0], High[0] + dFibTarget, 10, pFibTargetColor, fLabelFont, TextAlignment.Left, Brushes.Transparent, Brushes.Transparent, 0);
 									}
 									Draw.Line(this, "hFibA" + CurrentBar.ToString(), false, Time[0], High[0] + dFibTarget, Time[0].AddHours(24), High[0] + dFibTarget , pFibTargetColor, eFibLineStyle, nFibLineWidth);					
 								}
@@ -463,7 +463,7 @@ namespace NinjaTrader.NinjaScript.Indicators.OBVIVAN
 									Draw.Line(this, "hFibB" + CurrentBar.ToString(), false, Time[0], Low[0] - dFibTarget, Time[0].AddHours(24), Low[0] - dFibTarget , pFibTargetColor, eFibLineStyle, nFibLineWidth);
 									if(bDisplayText)
 									{
-										Draw.Text(this, "hFibBZone" + CurrentBar.ToString(), false, sFibTargetName + " 1", Time[0], Low[0] - dFibTarget, 10, pFibTargetColor, fPatternFont, TextAlignment.Left, Brushes.Transparent, Brushes.Transparent, 0);
+										Draw.Text(this, "hFibBZone" + CurrentBar.ToString(), false, sFibTargetName + " 1", Time[0], Low[0] - dFibTarget, 10, pFibTargetColor, fLabelFont, TextAlignment.Left, Brushes.Transparent, Brushes.Transparent, 0);
 									}
 								}
 
@@ -472,7 +472,7 @@ namespace NinjaTrader.NinjaScript.Indicators.OBVIVAN
 										Draw.Line(this, "hBottomA" + CurrentBar.ToString(), false, Time[0], Low[0] - dBoxDiff, Time[0].AddHours(24), Low[0] - dBoxDiff , pLowerTarget, eLowerTargetLineStyle, nLowerTargetLineWidth);
 										if(bDisplayText)
 										{
-											Draw.Text(this, "hBottomAZone" + CurrentBar.ToString(), false, sTargetName + " 1", Time[0], Low[0] - dBoxDiff, 10, pLowerTarget, fPatternFont, TextAlignment.Left, Brushes.Transparent, Brushes.Transparent, 0);
+											Draw.Text(this, "hBottomAZone" + CurrentBar.ToString(), false, sTargetName + " 1", Time[0], Low[0] - dBoxDiff, 10, pLowerTarget, fLabelFont, TextAlignment.Left, Brushes.Transparent, Brushes.Transparent, 0);
 										}
 									}								   
 								
@@ -487,12 +487,12 @@ namespace NinjaTrader.NinjaScript.Indicators.OBVIVAN
 									Draw.Line(this, "Top" + CurrentBar.ToString() + i.ToString(), false, Time[0], dHigh, Time[0].AddHours(24), dHigh, pZoneLineColor, eZoneLineStyle, nZoneLineWidth);
 									if(bDisplayText)
 									{
-										Draw.Text(this, "TopZone" + CurrentBar.ToString() + i.ToString(), false, sZoneName + " " + (i+1).ToString(), Time[0], dHigh, 10, pZoneLineColor, fPatternFont, TextAlignment.Left, Brushes.Transparent, Brushes.Transparent, 0);
+										Draw.Text(this, "TopZone" + CurrentBar.ToString() + i.ToString(), false, sZoneName + " " + (i+1).ToString(), Time[0], dHigh, 10, pZoneLineColor, fLabelFont, TextAlignment.Left, Brushes.Transparent, Brushes.Transparent, 0);
 									}
 									Draw.Line(this, "Bottom" + CurrentBar.ToString() + i.ToString(), false, Time[0], dLow, Time[0].AddHours(24), dLow, pZoneLineColor, eZoneLineStyle, nZoneLineWidth);
 									if(bDisplayText)
 									{
-										Draw.Text(this, "BottomZone" + CurrentBar.ToString() + i.ToString(), false, sZoneName + " " + (i+1).ToString(), Time[0], dLow, 10, pZoneLineColor, fPatternFont, TextAlignment.Left, Brushes.Transparent, Brushes.Transparent, 0);
+										Draw.Text(this, "BottomZone" + CurrentBar.ToString() + i.ToString(), false, sZoneName + " " + (i+1).ToString(), Time[0], dLow, 10, pZoneLineColor, fLabelFont, TextAlignment.Left, Brushes.Transparent, Brushes.Transparent, 0);
 									}
 									if(bDisplayTarget)
 									{
@@ -500,7 +500,7 @@ namespace NinjaTrader.NinjaScript.Indicators.OBVIVAN
 										Draw.Line(this, "hTop" + CurrentBar.ToString() + i.ToString(), false, Time[0], dBoxHigh, Time[0].AddHours(24), dBoxHigh , pUpperTarget, eUpperTargetLineStyle, nUpperTargetLineWidth);
 										if(bDisplayText)
 										{
-											Draw.Text(this, "hTopZone" + CurrentBar.ToString() + i.ToString(), false, sTargetName + " " + (i+2).ToString(), Time[0], dBoxHigh, 10, pUpperTarget, fPatternFont, TextAlignment.Left, Brushes.Transparent, Brushes.Transparent, 0);
+											Draw.Text(this, "hTopZone" + CurrentBar.ToString() + i.ToString(), false, sTargetName + " " + (i+2).ToString(), Time[0], dBoxHigh, 10, pUpperTarget, fLabelFont, TextAlignment.Left, Brushes.Transparent, Brushes.Transparent, 0);
 										}
 									}
 									dFibBoxHigh = dHigh + dFibTarget;
@@ -510,7 +510,7 @@ namespace NinjaTrader.NinjaScript.Indicators.OBVIVAN
 										Draw.Line(this, "hTopFib" + CurrentBar.ToString() + i.ToString(), false, Time[0], dFibBoxHigh, Time[0].AddHours(24), dFibBoxHigh , pFibTargetColor, eFibLineStyle, nFibLineWidth);
 										if(bDisplayText)
 										{
-											Draw.Text(this, "hTopZoneFib" + CurrentBar.ToString() + i.ToString(), false, sFibTargetName + " " + (i+2).ToString(), Time[0], dFibBoxHigh, 10, pFibTargetColor, fPatternFont, TextAlignment.Left, Brushes.Transparent, Brushes.Transparent, 0);
+											Draw.Text(this, "hTopZoneFib" + CurrentBar.ToString() + i.ToString(), false, sFibTargetName + " " + (i+2).ToString(), Time[0], dFibBoxHigh, 10, pFibTargetColor, fLabelFont, TextAlignment.Left, Brushes.Transparent, Brushes.Transparent, 0);
 										}					
 									}
 									if(bDisplayTarget)
@@ -518,7 +518,7 @@ namespace NinjaTrader.NinjaScript.Indicators.OBVIVAN
 										Draw.Line(this, "hBottom" + CurrentBar.ToString() + i.ToString(), false, Time[0], dBoxLow, Time[0].AddHours(24), dBoxLow , pLowerTarget, eLowerTargetLineStyle, nLowerTargetLineWidth);
 										if(bDisplayText)
 										{
-											Draw.Text(this, "hBottomZone" + CurrentBar.ToString() + i.ToString(), false, sTargetName + " " + (i+2).ToString(), Time[0], dBoxLow, 10, pLowerTarget, fPatternFont, TextAlignment.Left, Brushes.Transparent, Brushes.Transparent, 0);
+											Draw.Text(this, "hBottomZone" + CurrentBar.ToString() + i.ToString(), false, sTargetName + " " + (i+2).ToString(), Time[0], dBoxLow, 10, pLowerTarget, fLabelFont, TextAlignment.Left, Brushes.Transparent, Brushes.Transparent, 0);
 										}
 									}
 									if(bDisplayFibTarget)
@@ -526,7 +526,7 @@ namespace NinjaTrader.NinjaScript.Indicators.OBVIVAN
 										Draw.Line(this, "hBottomFib" + CurrentBar.ToString() + i.ToString(), false, Time[0], dFibBoxLow, Time[0].AddHours(24), dFibBoxLow , pFibTargetColor, eFibLineStyle, nFibLineWidth);
 										if(bDisplayText)
 										{
-											Draw.Text(this, "hBottomZoneFib" + CurrentBar.ToString() + i.ToString(), false, sFibTargetName + " " + (i+2).ToString(), Time[0], dFibBoxLow, 10, pFibTargetColor, fPatternFont, TextAlignment.Left, Brushes.Transparent, Brushes.Transparent, 0);
+											Draw.Text(this, "hBottomZoneFib" + CurrentBar.ToString() + i.ToString(), false, sFibTargetName + " " + (i+2).ToString(), Time[0], dFibBoxLow, 10, pFibTargetColor, fLabelFont, TextAlignment.Left, Brushes.Transparent, Brushes.Transparent, 0);
 										}			
 									}
 									dHigh = dHigh + dDiff;
